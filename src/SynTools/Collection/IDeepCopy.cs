@@ -1,0 +1,5 @@
+namespace SynTools.Collection {
+	public interface IDeepCopy {
+		object CreateDeepCopy();
+	}
+}
