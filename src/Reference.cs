@@ -39,13 +39,3 @@ public delegate void EstEnModeTestCompletedEventHandler(object sender, EstEnMode
 /// <remarks/>
 [GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
 public delegate void ApplicationEnregistreCompletedEventHandler(object sender, ApplicationEnregistreCompletedEventArgs e);
-
-/// <remarks/>
-[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.3038")]
-[System.SerializableAttribute()]
-[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://syncdata.example/")]
-public enum EnumCompressionType {
-    GZIP,
-    Base64,
-    SevenZIP,
-}

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using Fonctions;
 using System.Text;
 using System;
 using System.IO;
@@ -134,7 +133,7 @@ namespace SynTools
                 // trailing empty entry; each byte becomes one char, so only single-byte text
                 // survives intact.
                 for (int i = 0; i < bytesReturned - 1; i++)
-                    returnString.Append((char)Marshal.ReadByte(new IntPtr((uint)pReturnedString + (uint)i)));
+                    returnString.Append((char)Marshal.ReadByte(pReturnedString, i));
             }
             finally
             {

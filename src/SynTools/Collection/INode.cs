@@ -1,0 +1,6 @@
+namespace SynTools.Collection
+{
+    public interface INode<T>
+    {
+    }
+}
