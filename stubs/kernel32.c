@@ -118,7 +118,6 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
             break;
         }
     }
-    if (size <= 0) { free(file.data); return 0; }
     copied = found_length < (size_t)size ? (int)found_length : size - 1;
     memcpy(retVal, found, (size_t)copied);
     retVal[copied] = 0;
@@ -145,12 +144,6 @@ int GetPrivateProfileSection(const char *section, char *lpReturnedString, int nS
         }
     }
     free(file.data);
-    if (nSize < 2)
-    {
-        if (nSize == 1) lpReturnedString[0] = 0;
-        free(out.data);
-        return 0;
-    }
     /* What does not fit is cut, and the buffer still ends with two nulls. */
     count = out.length < (size_t)nSize ? (int)out.length : nSize - 2;
     memcpy(lpReturnedString, out.data, (size_t)count);
