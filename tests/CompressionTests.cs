@@ -46,11 +46,12 @@ namespace SynTools.Tests
         [Fact]
         public void CompressDirectoryLeavesOutIgnoredExtensions()
         {
-            string source = TestFolder.Path + "zipsource" + Path.DirectorySeparatorChar;
+            string source = TestFolder.Path + "zip.source" + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(source + "sous");
             File.WriteAllText(source + "a.txt", "premier");
             File.WriteAllText(source + "sous" + Path.DirectorySeparatorChar + "b.txt", "second");
             File.WriteAllText(source + "c.tmp", "ignoré");
+            File.WriteAllText(source + "d.v2.tmp", "ignoré");
             string zipPath = TestFolder.Path + "archive.zip";
 
             Compression.SevenZip_CompressDirectory(source, zipPath, new SevenZipParameter
@@ -64,8 +65,8 @@ namespace SynTools.Tests
             {
                 string[] names = zip.Entries.Select(e => e.FileName).OrderBy(n => n).ToArray();
                 Assert.Equal(2, names.Length);
-                Assert.EndsWith("zipsource/a.txt", names[0]);
-                Assert.EndsWith("zipsource/sous/b.txt", names[1]);
+                Assert.EndsWith("zip.source/a.txt", names[0]);
+                Assert.EndsWith("zip.source/sous/b.txt", names[1]);
                 Assert.All(zip.Entries, e => Assert.True(e.UsesEncryption));
 
                 MemoryStream contenu = new MemoryStream();

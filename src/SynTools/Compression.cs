@@ -407,12 +407,11 @@ namespace SynTools
                     {
                         sExtensionFile = "";
 
-                        // The "extension" is the text after the first dot of the full path, not
-                        // the last. "C:\d\a.b.txt" gives "b", and "C:\v1.2\x.log" gives "2\x". A
-                        // path with no dot gives "", which is skipped only when the list has an
-                        // empty entry, e.g. "tmp|".
+                        // The extension is the file's own, without its dot: "C:\v1.2\a.b.txt"
+                        // gives "txt". A file with no extension gives "", which is skipped only
+                        // when the list has an empty entry, e.g. "tmp|".
                         if (sFile.Split('.').Length > 1)
-                            sExtensionFile = sFile.Split('.')[1];
+                            sExtensionFile = System.IO.Path.GetExtension(sFile).TrimStart('.');
 
                         if (!sExtensionFileIgnored.Contains(sExtensionFile))
                             zip.AddFile((String)sFile);
