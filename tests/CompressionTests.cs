@@ -73,6 +73,10 @@ namespace SynTools.Tests
                 zip.Entries.First(e => e.FileName.EndsWith("b.txt")).ExtractWithPassword(contenu, "secret");
                 Assert.Equal("second", Encoding.UTF8.GetString(contenu.ToArray()));
             }
+
+            Compression.SevenZip_CompressDirectory(source, zipPath, new SevenZipParameter());
+            using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(zipPath))
+                Assert.Equal(4, zip.Entries.Count);
         }
     }
 }

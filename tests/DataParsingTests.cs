@@ -36,7 +36,7 @@ namespace SynTools.Tests
         [Fact]
         public void JsonToXmlForTitanMovesTheHeaderOntoTheMessage()
         {
-            string json = "{\"SyncCom\":{\"idMessage\":\"42\",\"emetteur\":\"A\",\"destinataire\":\"B\",\"dateMessage\":\"2020-03-05\",\"message\":{\"nom\":\"gare\"}}}";
+            string json = "{\"SyncCom\":{\"idMessage\":\"42\",\"emetteur\":\"A\",\"destinataire\":\"B\",\"dateMessage\":\"2020-03-05\",\"message\":{\"nom\":\"gare & quai <2>\"}}}";
 
             XElement syncCom = XDocument.Parse(XMLJson.JsonToXMLForTitan(json, "signé")).Root;
 
@@ -46,7 +46,7 @@ namespace SynTools.Tests
             Assert.Equal("B", (string)message.Attribute("guid_receiver"));
             Assert.Equal("2020-03-05", (string)message.Attribute("date"));
             Assert.Equal("signé", (string)message.Attribute("signature"));
-            Assert.Equal("gare", (string)message.Element("nom"));
+            Assert.Equal("gare & quai <2>", (string)message.Element("nom"));
         }
 
         [Fact]

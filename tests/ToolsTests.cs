@@ -47,10 +47,12 @@ namespace SynTools.Tests
         }
 
         [Fact]
-        public void FirewallIsOkOnlyWhenTheTcpPortsAnswer()
+        public void FirewallIsOkOnlyWhenItsPortsAnswer()
         {
             TcpListener gare = new TcpListener(IPAddress.Loopback, ClassConst.PortWebServerGare);
             TcpListener synchro = new TcpListener(IPAddress.Loopback, 5959);
+            UdpClient udp9999 = new UdpClient(new IPEndPoint(IPAddress.Loopback, 9999));
+            UdpClient udp9998 = new UdpClient(new IPEndPoint(IPAddress.Loopback, 9998));
             gare.Start();
             synchro.Start();
             try
@@ -61,12 +63,16 @@ namespace SynTools.Tests
             {
                 gare.Stop();
                 synchro.Stop();
+                udp9999.Close();
+                udp9998.Close();
             }
 
             Firewall ferme = new Firewall("127.0.0.1");
             Assert.False(ferme.EtatOk);
             Assert.Contains("Le port TCP " + ClassConst.PortWebServerGare + " ne répond pas", ferme.etat.ToString());
             Assert.Contains("Le port TCP 5959 ne répond pas", ferme.etat.ToString());
+            Assert.Contains("Le port UDP 9999 ne répond pas", ferme.etat.ToString());
+            Assert.Contains("Le port UDP 9998 ne répond pas", ferme.etat.ToString());
         }
     }
 }

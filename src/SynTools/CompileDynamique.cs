@@ -102,8 +102,7 @@ namespace SynTools
                     System.Text.StringBuilder strResult = new System.Text.StringBuilder("Il y a eu des erreurs dans la compilation d'un script :\n");
                     foreach (CompilerError CompErr in cResult.Errors)
                     {
-                        // "\\n" appends a literal backslash and n, not a line break.
-                        strResult.AppendFormat("{0} \\n", CompErr);
+                        strResult.AppendFormat("{0}\n", CompErr);
                     }
                     return strResult.ToString();
                 }

@@ -76,9 +76,9 @@ namespace SynTools
         /// </summary>
         public int ParallelDeflateMaxBufferPairs { get; set; }
         /// <summary>
-        /// Like every member here, this is copied unchanged onto the ZipFile by
-        /// LoadSevenZipParameter. A default-constructed struct leaves it at zero or null, and that
-        /// value is still assigned.
+        /// Like every member here but ParallelDeflateMaxBufferPairs, this is copied unchanged onto
+        /// the ZipFile by LoadSevenZipParameter. A default-constructed struct leaves it at zero or
+        /// null, and that value is still assigned.
         /// </summary>
         public long ParallelDeflateThreshold { get; set; }
         public Boolean SortEntriesBeforeSaving { get; set; }
@@ -444,7 +444,10 @@ namespace SynTools
             _zip.CompressionMethod = _parameter.CompressionMethod;
             _zip.Encryption = _parameter.Encryption;
             _zip.MaxOutputSegmentSize = _parameter.MaxOutputSegmentSize;
-            _zip.ParallelDeflateMaxBufferPairs = _parameter.ParallelDeflateMaxBufferPairs;
+            // Zero, a default-constructed struct's value, keeps the library's own: it takes no value
+            // below four.
+            if (_parameter.ParallelDeflateMaxBufferPairs != 0)
+                _zip.ParallelDeflateMaxBufferPairs = _parameter.ParallelDeflateMaxBufferPairs;
             _zip.ParallelDeflateThreshold = _parameter.ParallelDeflateThreshold;
             _zip.Password = _parameter.Password;
             _zip.SortEntriesBeforeSaving = _parameter.SortEntriesBeforeSaving;

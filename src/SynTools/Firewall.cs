@@ -18,14 +18,16 @@ namespace SynTools
             // test port tcp
             try
             {
-                System.Net.Sockets.TcpClient client = new TcpClient();
-                // Convert.ToInt16 caps the port at 32767. A larger PortWebServerGare throws
-                // OverflowException, which is reported as the port not responding. Connect blocks
-                // until it connects or the system times out.
-                client.Connect(ip, Convert.ToInt16(ClassConst.PortWebServerGare));
-                EtatOk = true;
-                client.Close();
-                Console.WriteLine("online");
+                using (System.Net.Sockets.TcpClient client = new TcpClient())
+                {
+                    // Convert.ToInt16 caps the port at 32767. A larger PortWebServerGare throws
+                    // OverflowException, which is reported as the port not responding. Connect
+                    // blocks until it connects or the system times out.
+                    client.Connect(ip, Convert.ToInt16(ClassConst.PortWebServerGare));
+                    EtatOk = true;
+                    client.Close();
+                    Console.WriteLine("online");
+                }
             }
             catch (Exception e)
             {
@@ -37,10 +39,12 @@ namespace SynTools
             }
             try
             {
-                System.Net.Sockets.TcpClient client = new TcpClient();
-                client.Connect(ip, Convert.ToInt16(5959));
-                client.Close();
-                Console.WriteLine("online");
+                using (System.Net.Sockets.TcpClient client = new TcpClient())
+                {
+                    client.Connect(ip, Convert.ToInt16(5959));
+                    client.Close();
+                    Console.WriteLine("online");
+                }
             }
             catch (Exception e)
             {
@@ -54,10 +58,13 @@ namespace SynTools
             // test port udp
             try
             {
-                System.Net.Sockets.UdpClient client = new UdpClient();
-                client.Connect(ip, Convert.ToInt16(9999));
-                client.Close();
-                Console.WriteLine("online");
+                using (System.Net.Sockets.UdpClient client = new UdpClient())
+                {
+                    client.Connect(ip, Convert.ToInt16(9999));
+                    SonderUdp(client);
+                    client.Close();
+                    Console.WriteLine("online");
+                }
             }
             catch (Exception e)
             {
@@ -69,10 +76,13 @@ namespace SynTools
             }
             try
             {
-                System.Net.Sockets.UdpClient client = new UdpClient();
-                client.Connect(ip, Convert.ToInt16(9998));
-                client.Close();
-                Console.WriteLine("online");
+                using (System.Net.Sockets.UdpClient client = new UdpClient())
+                {
+                    client.Connect(ip, Convert.ToInt16(9998));
+                    SonderUdp(client);
+                    client.Close();
+                    Console.WriteLine("online");
+                }
             }
             catch (Exception e)
             {
@@ -81,6 +91,23 @@ namespace SynTools
                 Console.WriteLine("offline");
                 Console.WriteLine(e.Message);
             }
+        }
+
+        /// <summary>
+        /// UDP Connect sends nothing: a closed port answers this datagram with an ICMP "port
+        /// unreachable", which makes Receive throw. A port that stays silent for a second, open or
+        /// filtered, is taken as open.
+        /// </summary>
+        private static void SonderUdp(UdpClient client)
+        {
+            client.Client.ReceiveTimeout = 1000;
+            client.Send(new byte[1], 1);
+            try
+            {
+                System.Net.IPEndPoint distant = null;
+                client.Receive(ref distant);
+            }
+            catch (SocketException se) when (se.SocketErrorCode == SocketError.TimedOut) { }
         }
     }
 }

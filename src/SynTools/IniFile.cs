@@ -25,7 +25,7 @@ namespace SynTools
         {
             if (string.IsNullOrEmpty(INIPath))
             {
-                throw new ArgumentNullException("IniFile.ctor : Path to file must be filled", "INIPath");
+                throw new ArgumentNullException("INIPath", "IniFile.ctor : Path to file must be filled");
             }
             try
             {

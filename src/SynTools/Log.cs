@@ -198,31 +198,32 @@ namespace SynTools
                     try
                     {
                         // Opens in append mode and creates the file if needed.
-                        StreamWriter writer = new StreamWriter(fichier, true);
-
-                        //horodater avec heure date+ms
-                        string horodate = DateTime.Now.ToShortDateString();
-                        horodate += " " + DateTime.Now.ToShortTimeString();
-                        // DateTime.Now is read several times, so the parts may come from different
-                        // instants. Seconds and milliseconds are not zero-padded: 7 s 45 ms
-                        // appears as ":7:45".
-                        horodate += ":" + DateTime.Now.Second + ":" + DateTime.Now.Millisecond + ": ";
-                        // Only ERREUR and EXCEPTION get a level tag, giving "<stamp> : ERREUR :
-                        // <app> : <text>". INFO, MESSAGE and DEBUG are written without one.
-                        switch (niveau)
+                        using (StreamWriter writer = new StreamWriter(fichier, true))
                         {
-                            case NIVEAULOG.ERREUR:
-                                texte = horodate + " : ERREUR : " + texte;
-                                break;
-                            case NIVEAULOG.EXCEPTION:
-                                texte = horodate + " : EXCEPTION : " + texte;
-                                break;
-                            default:
-                                texte = horodate + " : " + texte;
-                                break;
+                            //horodater avec heure date+ms
+                            string horodate = DateTime.Now.ToShortDateString();
+                            horodate += " " + DateTime.Now.ToShortTimeString();
+                            // DateTime.Now is read several times, so the parts may come from different
+                            // instants. Seconds and milliseconds are not zero-padded: 7 s 45 ms
+                            // appears as ":7:45".
+                            horodate += ":" + DateTime.Now.Second + ":" + DateTime.Now.Millisecond + ": ";
+                            // Only ERREUR and EXCEPTION get a level tag, giving "<stamp> : ERREUR :
+                            // <app> : <text>". INFO, MESSAGE and DEBUG are written without one.
+                            switch (niveau)
+                            {
+                                case NIVEAULOG.ERREUR:
+                                    texte = horodate + " : ERREUR : " + texte;
+                                    break;
+                                case NIVEAULOG.EXCEPTION:
+                                    texte = horodate + " : EXCEPTION : " + texte;
+                                    break;
+                                default:
+                                    texte = horodate + " : " + texte;
+                                    break;
+                            }
+                            writer.WriteLine(texte);
+                            writer.Close();
                         }
-                        writer.WriteLine(texte);
-                        writer.Close();
 
                     }
                     catch { }

@@ -226,8 +226,8 @@ namespace SynTools.DataParsing
 				_str_return = System.Web.HttpUtility.UrlDecode(_str_return, System.Text.Encoding.UTF8);
 
 				// This runs last, so ampersands restored from [AMP] or produced by decoding are
-				// written as &amp;.
-				_str_return = _str_return.Replace("&", "&amp;");
+				// written as &amp;; the entities that InnerXml already wrote are kept as they are.
+				_str_return = System.Text.RegularExpressions.Regex.Replace(_str_return, "&(?!(amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)", "&amp;");
 
 			}
 			catch (Exception ex2)
