@@ -159,31 +159,31 @@ namespace SynTools
         #region Compress GZIP
 
         /// <summary>
-        /// Gzip Decompression
+        /// Gzip Compression
         /// </summary>
         /// <param name="StringToCompress">String to compress as Byte</param>
         /// <returns>Data in GZIp format</returns>
         [Obsolete("Use GZIP_Compress instead")]
         public static byte[] GZIP_CompressOld(string StringToCompress)
         {
-            var str = Encoding.UTF8.GetBytes(StringToCompress);
-            var str2 = new MemoryStream();
-            // leaveOpen is true so str2 is still readable after the gzip stream is disposed, which
-            // is when the gzip trailer is written.
-            using (var stream = new System.IO.Compression.GZipStream((Stream)str2, System.IO.Compression.CompressionMode.Compress, true))
+            var uncompressedData = Encoding.UTF8.GetBytes(StringToCompress);
+            var compressedStream = new MemoryStream();
+            // leaveOpen is true so compressedStream is still readable after the gzip stream is
+            // disposed, which is when the gzip trailer is written.
+            using (var stream = new System.IO.Compression.GZipStream(compressedStream, System.IO.Compression.CompressionMode.Compress, true))
             {
-                stream.Write(str, 0, str.Length);
+                stream.Write(uncompressedData, 0, uncompressedData.Length);
             }
-            var buffer = new byte[str2.Length];
-            str2.Position = 0;
-            str2.Read(buffer, 0, buffer.Length);
+            var buffer = new byte[compressedStream.Length];
+            compressedStream.Position = 0;
+            compressedStream.Read(buffer, 0, buffer.Length);
 
             // The output is a 4-byte length prefix followed by the gzip data. The prefix uses
             // BitConverter's machine byte order, so "Hello" (5 UTF-8 bytes) starts with 05 00 00
             // 00 on x86/x64. GZIP_Decompress does not expect this prefix.
             var destinationArray = new byte[buffer.Length + 4];
             Buffer.BlockCopy(buffer, 0, destinationArray, 4, buffer.Length);
-            Buffer.BlockCopy(BitConverter.GetBytes(str.Length), 0, destinationArray, 0, 4);
+            Buffer.BlockCopy(BitConverter.GetBytes(uncompressedData.Length), 0, destinationArray, 0, 4);
 
             return destinationArray;
         }
@@ -254,7 +254,7 @@ namespace SynTools
         /// <returns>Data in GZIp format</returns>
         private static byte[] GZIP_Compress(string StringToCompress)
         {
-            byte[] uncompressedData = null;
+            byte[] compressedData = null;
             if (!String.IsNullOrEmpty(StringToCompress))
             {
                 byte[] encData_byte = Encoding.UTF8.GetBytes(StringToCompress);
@@ -267,10 +267,10 @@ namespace SynTools
                     {
                         gzOut.Write(encData_byte, 0, encData_byte.Length);
                     }
-                    uncompressedData = msDataStream.ToArray();
+                    compressedData = msDataStream.ToArray();
                 }
             }
-            return uncompressedData;
+            return compressedData;
         }
 
         /// <summary>
@@ -334,7 +334,7 @@ namespace SynTools
                     // the default level, BestCompression.
                     using (Stream dataCompressedStream = new Ionic.Zlib.DeflateStream(serializationStream, Ionic.Zlib.CompressionMode.Compress, eCompressionLevel))
                     {
-                        (dataCompressedStream as Ionic.Zlib.DeflateStream).Write(uncompressedData, 0, uncompressedData.Length);
+                        dataCompressedStream.Write(uncompressedData, 0, uncompressedData.Length);
                     }
                     // As with gzip, the deflate stream must be closed before ToArray so the final
                     // block is flushed.
@@ -414,7 +414,7 @@ namespace SynTools
                             sExtensionFile = System.IO.Path.GetExtension(sFile).TrimStart('.');
 
                         if (!sExtensionFileIgnored.Contains(sExtensionFile))
-                            zip.AddFile((String)sFile);
+                            zip.AddFile(sFile);
                         else
                             Console.WriteLine("On prend pas se fichier " + sFile);
                     }
