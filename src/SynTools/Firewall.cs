@@ -41,7 +41,7 @@ namespace SynTools
             {
                 using (System.Net.Sockets.TcpClient client = new TcpClient())
                 {
-                    client.Connect(ip, Convert.ToInt16(5959));
+                    client.Connect(ip, 5959);
                     client.Close();
                     Console.WriteLine("online");
                 }
@@ -60,7 +60,7 @@ namespace SynTools
             {
                 using (System.Net.Sockets.UdpClient client = new UdpClient())
                 {
-                    client.Connect(ip, Convert.ToInt16(9999));
+                    client.Connect(ip, 9999);
                     SonderUdp(client);
                     client.Close();
                     Console.WriteLine("online");
@@ -78,7 +78,7 @@ namespace SynTools
             {
                 using (System.Net.Sockets.UdpClient client = new UdpClient())
                 {
-                    client.Connect(ip, Convert.ToInt16(9998));
+                    client.Connect(ip, 9998);
                     SonderUdp(client);
                     client.Close();
                     Console.WriteLine("online");
