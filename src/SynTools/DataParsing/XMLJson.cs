@@ -44,12 +44,12 @@ namespace SynTools.DataParsing
 						}
 					}
 				}
-				catch (Exception exxx)
+				catch (Exception exLoad)
 				{
-					Log.Ecrire("XMLJson.XMLToJson() : Cannot load XML data. Exception : " + exxx.ToString(), Log.NIVEAULOG.EXCEPTION);
+					Log.Ecrire("XMLJson.XMLToJson() : Cannot load XML data. Exception : " + exLoad.ToString(), Log.NIVEAULOG.EXCEPTION);
 					// Parse failures surface as FormatException. The outer catch logs this a
 					// second time before rethrowing.
-					throw new FormatException("XMLJson.XMLToJson() : XML seems to be in bad format. Exception : " + exxx.ToString());
+					throw new FormatException("XMLJson.XMLToJson() : XML seems to be in bad format. Exception : " + exLoad.ToString());
 				}
 				string data = JsonConvert.SerializeXmlNode(doc, Newtonsoft.Json.Formatting.None);
 				return data.Replace(Environment.NewLine, string.Empty);
@@ -74,14 +74,13 @@ namespace SynTools.DataParsing
 			{
 				// DeserializeXmlNode needs a JSON object with a single root property, which
 				// becomes the document element: {"SyncCom":{...}} gives <SyncCom>...</SyncCom>.
-				XmlDocument xR = JsonConvert.DeserializeXmlNode(JsonData.Replace(Environment.NewLine, string.Empty));
+				XmlDocument doc = JsonConvert.DeserializeXmlNode(JsonData.Replace(Environment.NewLine, string.Empty));
 				// Whitespace between tags is removed, so "> \n <" becomes "><".
 				System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@">\s*<");
 				// A UTF-8 declaration is always prepended to the output.
-				string strValue1 = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + xR.OuterXml;
+				string xmlWithDeclaration = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + doc.OuterXml;
 
-				var d = regex.Replace(strValue1, @"><");
-				return d;
+				return regex.Replace(xmlWithDeclaration, @"><");
 			}
 			catch (Exception ex)
 			{
@@ -118,10 +117,10 @@ namespace SynTools.DataParsing
 
 				RemoveAttribute(doc.DocumentElement);
 			}
-			catch (Exception exxx)
+			catch (Exception exLoad)
 			{
-				Log.Ecrire("XMLJson.XMLToJson() : Cannot load XML data. Exception : " + exxx.ToString(), Log.NIVEAULOG.EXCEPTION);
-				throw new FormatException("XMLJson.XMLToJson() : XML seems to be in bad format. Exception : " + exxx.ToString());
+				Log.Ecrire("XMLJson.XMLToJson() : Cannot load XML data. Exception : " + exLoad.ToString(), Log.NIVEAULOG.EXCEPTION);
+				throw new FormatException("XMLJson.XMLToJson() : XML seems to be in bad format. Exception : " + exLoad.ToString());
 			}
 			// The serialized document passes through Tools.HTMLdecode, then each
 			// Environment.NewLine becomes the two characters backslash and n.
@@ -143,38 +142,38 @@ namespace SynTools.DataParsing
 			if (string.IsNullOrEmpty(JsonData)) return string.Empty;
 			try
 			{
-				XmlDocument xR = JsonConvert.DeserializeXmlNode(JsonData.Replace(Environment.NewLine, string.Empty));
+				XmlDocument doc = JsonConvert.DeserializeXmlNode(JsonData.Replace(Environment.NewLine, string.Empty));
 				System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@">\s*<");
-				string strValue1 = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + xR.OuterXml;
-				_str_return = regex.Replace(strValue1, @"><");
+				string xmlWithDeclaration = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + doc.OuterXml;
+				_str_return = regex.Replace(xmlWithDeclaration, @"><");
 
 
 				//recherche le noeud
-				System.Xml.XmlNode _XMLnoeudMessage = xR.SelectSingleNode("/SyncCom/message");
+				System.Xml.XmlNode _XMLnoeudMessage = doc.SelectSingleNode("/SyncCom/message");
 
 				//Attribut GUID
-				System.Xml.XmlAttribute _XMLgUIDattMessage = xR.CreateAttribute("guid_message");
+				System.Xml.XmlAttribute _XMLguidattMessage = doc.CreateAttribute("guid_message");
 				// Each header value is read before its element is removed, then it is set as an
 				// attribute of message.
-				_XMLgUIDattMessage.Value = xR.SelectSingleNode("/SyncCom/idMessage").InnerText;
-				xR.SelectSingleNode("/SyncCom").RemoveChild(xR.SelectSingleNode("/SyncCom/idMessage"));
-				_XMLnoeudMessage.Attributes.Append(_XMLgUIDattMessage);
+				_XMLguidattMessage.Value = doc.SelectSingleNode("/SyncCom/idMessage").InnerText;
+				doc.SelectSingleNode("/SyncCom").RemoveChild(doc.SelectSingleNode("/SyncCom/idMessage"));
+				_XMLnoeudMessage.Attributes.Append(_XMLguidattMessage);
 
 				//Attribut sender
-				System.Xml.XmlAttribute _XMLemetteurattMessage = xR.CreateAttribute("guid_sender");
-				_XMLemetteurattMessage.Value = xR.SelectSingleNode("/SyncCom/emetteur").InnerText;
-				xR.SelectSingleNode("/SyncCom").RemoveChild(xR.SelectSingleNode("/SyncCom/emetteur"));
+				System.Xml.XmlAttribute _XMLemetteurattMessage = doc.CreateAttribute("guid_sender");
+				_XMLemetteurattMessage.Value = doc.SelectSingleNode("/SyncCom/emetteur").InnerText;
+				doc.SelectSingleNode("/SyncCom").RemoveChild(doc.SelectSingleNode("/SyncCom/emetteur"));
 				_XMLnoeudMessage.Attributes.Append(_XMLemetteurattMessage);
 
 				//Attribut Receiver
-				System.Xml.XmlAttribute _XMLdestattMessage = xR.CreateAttribute("guid_receiver");
-				_XMLdestattMessage.Value = xR.SelectSingleNode("/SyncCom/destinataire").InnerText;
-				xR.SelectSingleNode("/SyncCom").RemoveChild(xR.SelectSingleNode("/SyncCom/destinataire"));
+				System.Xml.XmlAttribute _XMLdestattMessage = doc.CreateAttribute("guid_receiver");
+				_XMLdestattMessage.Value = doc.SelectSingleNode("/SyncCom/destinataire").InnerText;
+				doc.SelectSingleNode("/SyncCom").RemoveChild(doc.SelectSingleNode("/SyncCom/destinataire"));
 				_XMLnoeudMessage.Attributes.Append(_XMLdestattMessage);
 
 
 				//Attribut guid session
-				System.Xml.XmlAttribute _XMLguidsessionattMessage = xR.CreateAttribute("guid_session");
+				System.Xml.XmlAttribute _XMLguidsessionattMessage = doc.CreateAttribute("guid_session");
 				// guid_session is always empty, and version_sender, version_syncom and type are
 				// fixed values.
 				_XMLguidsessionattMessage.Value = "";
@@ -182,31 +181,31 @@ namespace SynTools.DataParsing
 
 
 				//Attribut date
-				System.Xml.XmlAttribute _XMLdateattMessage = xR.CreateAttribute("date");
-				_XMLdateattMessage.Value = xR.SelectSingleNode("/SyncCom/dateMessage").InnerText;
-				xR.SelectSingleNode("/SyncCom").RemoveChild(xR.SelectSingleNode("/SyncCom/dateMessage"));
+				System.Xml.XmlAttribute _XMLdateattMessage = doc.CreateAttribute("date");
+				_XMLdateattMessage.Value = doc.SelectSingleNode("/SyncCom/dateMessage").InnerText;
+				doc.SelectSingleNode("/SyncCom").RemoveChild(doc.SelectSingleNode("/SyncCom/dateMessage"));
 				_XMLnoeudMessage.Attributes.Append(_XMLdateattMessage);
 
 
 				//Attribut Signature
-				System.Xml.XmlAttribute _XMLsignatureattMessage = xR.CreateAttribute("signature");
+				System.Xml.XmlAttribute _XMLsignatureattMessage = doc.CreateAttribute("signature");
 				_XMLsignatureattMessage.Value = _str_signature;
 				_XMLnoeudMessage.Attributes.Append(_XMLsignatureattMessage);
 
 
 				//Attribut version sender
-				System.Xml.XmlAttribute _XMLversionsenderattMessage = xR.CreateAttribute("version_sender");
+				System.Xml.XmlAttribute _XMLversionsenderattMessage = doc.CreateAttribute("version_sender");
 				_XMLversionsenderattMessage.Value = "0.1";
 				_XMLnoeudMessage.Attributes.Append(_XMLversionsenderattMessage);
 
 
 				//Attribut version syncCom
-				System.Xml.XmlAttribute _XMLversionsyncComattMessage = xR.CreateAttribute("version_syncom");
+				System.Xml.XmlAttribute _XMLversionsyncComattMessage = doc.CreateAttribute("version_syncom");
 				_XMLversionsyncComattMessage.Value = "1.0";
 				_XMLnoeudMessage.Attributes.Append(_XMLversionsyncComattMessage);
 
 				//Attribut Type
-				System.Xml.XmlAttribute _XMLtypeattMessage = xR.CreateAttribute("type");
+				System.Xml.XmlAttribute _XMLtypeattMessage = doc.CreateAttribute("type");
 				_XMLtypeattMessage.Value = "1";
 				_XMLnoeudMessage.Attributes.Append(_XMLtypeattMessage);
 
@@ -214,7 +213,7 @@ namespace SynTools.DataParsing
 
 				// This string is built from the edited document and is not passed through the
 				// whitespace compaction.
-				_str_return = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + xR.InnerXml;
+				_str_return = "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + doc.InnerXml;
 				// Placeholders must be restored before URL-decoding: "a[P]20b" becomes "a%20b" and
 				// then "a b".
 				_str_return = _str_return.Replace("[D]", "#");
@@ -230,10 +229,10 @@ namespace SynTools.DataParsing
 				_str_return = System.Text.RegularExpressions.Regex.Replace(_str_return, "&(?!(amp|lt|gt|quot|apos|#[0-9]+|#x[0-9a-fA-F]+);)", "&amp;");
 
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				Log.Ecrire("JsonToXMLForTitan() : Global error. Exception : " + ex2.ToString(), Log.NIVEAULOG.EXCEPTION);
-				throw ex2;
+				Log.Ecrire("JsonToXMLForTitan() : Global error. Exception : " + ex.ToString(), Log.NIVEAULOG.EXCEPTION);
+				throw ex;
 			}
 			return _str_return;
 		}
