@@ -114,8 +114,7 @@ namespace SynTools
             Log.bench("Fin IniReadValue");
             // Any value other than "0", including a missing key that reads as empty, counts as
             // true.
-            bool b = (temp.ToString() != "0");
-            return b;
+            return temp.ToString() != "0";
         }
 
         /// <summary>
@@ -139,8 +138,7 @@ namespace SynTools
             {
                 Marshal.FreeCoTaskMem(pReturnedString);
             }
-            string s = returnString.ToString();
-            return s.Split((char)0);
+            return returnString.ToString().Split((char)0);
         }
     }
 }
