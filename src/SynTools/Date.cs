@@ -12,9 +12,9 @@ namespace SynTools
         /// </summary>
         public static string FixDate(string date)
         {
-            DateTime formattedDate;
+            DateTime parsedDate;
             // Parsing only validates; the returned text is the input, not a reformatted date.
-            if (!DateTime.TryParse(date, out formattedDate))
+            if (!DateTime.TryParse(date, out parsedDate))
                 throw new FormatException("DateHelper.FixDate : Input string is not a correct date");
             return date.IndexOf('/') == 1 ? "0" + date : date;
         }
